@@ -1,0 +1,4 @@
+CREATE TABLE IF NOT EXISTS lic (
+    lic_code VARCHAR(255) NOT NULL,
+    lic_key VARCHAR(255) NOT NULL
+);
